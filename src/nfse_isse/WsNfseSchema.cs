@@ -1,0 +1,80 @@
+namespace nfse_isse {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.abrasf.org.br/nfse.xsd", IncludeInSchema=false)]
+    public enum ItemChoiceType {
+        
+        Cnpj,
+        
+        Cpf,
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.w3.org/2000/09/xmldsig#", IncludeInSchema=false)]
+    public enum ItemsChoiceType {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("##any:")]
+        Item,
+        
+        PGPKeyID,
+        
+        PGPKeyPacket,
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.w3.org/2000/09/xmldsig#", IncludeInSchema=false)]
+    public enum ItemsChoiceType1 {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("##any:")]
+        Item,
+        
+        X509CRL,
+        
+        X509Certificate,
+        
+        X509IssuerSerial,
+        
+        X509SKI,
+        
+        X509SubjectName,
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.w3.org/2000/09/xmldsig#", IncludeInSchema=false)]
+    public enum ItemsChoiceType2 {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("##any:")]
+        Item,
+        
+        KeyName,
+        
+        KeyValue,
+        
+        MgmtData,
+        
+        PGPData,
+        
+        RetrievalMethod,
+        
+        SPKIData,
+        
+        X509Data,
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.abrasf.org.br/nfse.xsd", IncludeInSchema=false)]
+    public enum ItemsChoiceType3 {
+        
+        DataRecebimento,
+        
+        ListaMensagemRetorno,
+        
+        NumeroLote,
+        
+        Protocolo,
+    }
+}
