@@ -244,13 +244,14 @@ namespace plugins
                         else
                         {
                             // If there is neither a message nor a Numero, resposta keeps the
-                            // serialized ConsultarLoteRpsResposta.
+                            // serialized ConsultarLoteRpsResposta. It holds no Protocolo, so
+                            // Protocolo is filled with the batch number, as in the plain branch.
                             if (nl != null && nl.Count > 0)
                             {
                                 resposta = "<?xml version=\"1.0\" encoding=\"iso-8859-1\"?><EnviarLoteRpsResposta xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns=\"http://www.abrasf.org.br/nfse.xsd\">" +
                                        "<NumeroLote>" + nl[0].InnerText + "</NumeroLote>" +
                                        "<DataRecebimento>" + nlDataEmissao[0].InnerText + "</DataRecebimento>" +
-                                       "<Protocolo>" + nlProtocolo[0].InnerText + "</Protocolo></EnviarLoteRpsResposta>";
+                                       "<Protocolo>" + numeroLote + "</Protocolo></EnviarLoteRpsResposta>";
                             }
                         }
                     }
