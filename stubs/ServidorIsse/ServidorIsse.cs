@@ -121,19 +121,19 @@ namespace ServidorIsse
             XElement numeroLote = new XElement(Ns + "NumeroLote", (string)lote.Element(Ns + "NumeroLote"));
             if (!Assinado(pedido))
                 return new XElement(nome, numeroLote, ErroAssinatura());
-            string cnpj = Documento(lote);
-            XElement prestador = cadastro.Elements(Ns + "Prestador").FirstOrDefault(p => Documento(p) == cnpj &&
-                (string)p.Element(Ns + "InscricaoMunicipal") == (string)lote.Element(Ns + "InscricaoMunicipal"));
+            string cnpj = Documento(lote), inscricao = (string)lote.Element(Ns + "InscricaoMunicipal");
+            XElement prestador = cadastro.Elements(Ns + "Prestador").FirstOrDefault(p => DoPrestador(cnpj, inscricao, p));
             if (prestador == null)
                 return new XElement(nome, numeroLote, Erro("E02", "Prestador nao cadastrado no municipio", "Informe o CNPJ e a inscricao municipal do prestador"));
 
             List<XElement> listaRps = lote.Element(Ns + "ListaRps").Elements(Ns + "Rps").ToList();
+            List<string> chaves = listaRps.Select(rps => ChaveRps(rps.Descendants(Ns + "IdentificacaoRps").First())).ToList();
             List<XElement> repetidos = new List<XElement>();
             HashSet<string> vistos = new HashSet<string>();
-            foreach (XElement rps in listaRps)
+            for (int i = 0; i < listaRps.Count; i++)
             {
-                XElement identificacao = rps.Descendants(Ns + "IdentificacaoRps").First();
-                string chave = ChaveRps(identificacao);
+                XElement identificacao = listaRps[i].Descendants(Ns + "IdentificacaoRps").First();
+                string chave = chaves[i];
                 Nota emitida = notas.FirstOrDefault(n => n.Cnpj == cnpj && n.Rps == chave);
                 if (emitida != null || !vistos.Add(chave))
                     repetidos.Add(new XElement(Ns + "MensagemRetorno", new XElement(identificacao), new XElement(Ns + "Codigo", "E10"),
@@ -144,11 +144,11 @@ namespace ServidorIsse
 
             string agora = Agora();
             XElement listaNfse = new XElement(Ns + "ListaNfse");
-            foreach (XElement rps in listaRps)
+            for (int i = 0; i < listaRps.Count; i++)
             {
-                Nota nota = new Nota { Cnpj = cnpj, Inscricao = (string)lote.Element(Ns + "InscricaoMunicipal"), Rps = ChaveRps(rps.Descendants(Ns + "IdentificacaoRps").First()) };
+                Nota nota = new Nota { Cnpj = cnpj, Inscricao = inscricao, Rps = chaves[i] };
                 nota.Numero = notas.Where(n => n.Cnpj == cnpj).Select(n => n.Numero).DefaultIfEmpty().Max() + 1;
-                nota.InfNfse = Emite(nota, rps, prestador, agora);
+                nota.InfNfse = Emite(nota, listaRps[i], prestador, agora);
                 notas.Add(nota);
                 listaNfse.Add(Comp(nota));
             }
@@ -189,7 +189,7 @@ namespace ServidorIsse
                 return new XElement(nome, ErroAssinatura());
             XElement pedidoCancelamento = XElement.Parse(pedido).Element(Ns + "Pedido");
             XElement identificacao = pedidoCancelamento.Element(Ns + "InfPedidoCancelamento").Element(Ns + "IdentificacaoNfse");
-            Nota nota = notas.FirstOrDefault(n => DoPrestador(n, identificacao) && n.Numero == (long)identificacao.Element(Ns + "Numero"));
+            Nota nota = notas.FirstOrDefault(n => DoPrestador(n.Cnpj, n.Inscricao, identificacao) && n.Numero == (long)identificacao.Element(Ns + "Numero"));
             if (nota == null)
                 return new XElement(nome, Erro("E04", "NFS-e nao encontrada", "Confira o numero da NFS-e e o prestador"));
             if (nota.Cancelamento != null)
@@ -204,7 +204,7 @@ namespace ServidorIsse
             XElement faixa = envio.Element(Ns + "Faixa");
             long inicial = (long)faixa.Element(Ns + "NumeroNfseInicial"), final = (long)faixa.Element(Ns + "NumeroNfseFinal");
             int pagina = (int?)envio.Element(Ns + "Pagina") ?? 1;
-            List<XElement> achadas = notas.Where(n => DoPrestador(n, envio.Element(Ns + "Prestador")) && n.Numero >= inicial && n.Numero <= final)
+            List<XElement> achadas = notas.Where(n => DoPrestador(n.Cnpj, n.Inscricao, envio.Element(Ns + "Prestador")) && n.Numero >= inicial && n.Numero <= final)
                 .OrderBy(n => n.Numero).Skip((pagina - 1) * PorPagina).Take(PorPagina).Select(Comp).ToList();
             return new XElement(Ns + "ConsultarNfseFaixaResposta", achadas.Count > 0 ? new XElement(Ns + "ListaNfse", achadas)
                 : Erro("E06", "Nenhuma NFS-e encontrada na faixa " + inicial + " a " + final, "Confira a faixa e a pagina"));
@@ -213,7 +213,7 @@ namespace ServidorIsse
         private XElement ConsultarNfseRps(XElement envio)
         {
             string chave = ChaveRps(envio.Element(Ns + "IdentificacaoRps"));
-            Nota nota = notas.FirstOrDefault(n => DoPrestador(n, envio.Element(Ns + "Prestador")) && n.Rps == chave);
+            Nota nota = notas.FirstOrDefault(n => DoPrestador(n.Cnpj, n.Inscricao, envio.Element(Ns + "Prestador")) && n.Rps == chave);
             return new XElement(Ns + "ConsultarNfseRpsResposta", nota != null ? Comp(nota)
                 : Erro("E07", "Nenhuma NFS-e emitida para o RPS " + chave, "Confira o numero, a serie e o tipo do RPS"));
         }
@@ -249,9 +249,10 @@ namespace ServidorIsse
             return ((string)identificacao.Element(Ns + "CpfCnpj").Elements().First()).Trim();
         }
 
-        private static bool DoPrestador(Nota nota, XElement identificacao)
+        // The same provider: CpfCnpj and InscricaoMunicipal of an identification (or a register entry).
+        private static bool DoPrestador(string cnpj, string inscricao, XElement identificacao)
         {
-            return nota.Cnpj == Documento(identificacao) && nota.Inscricao == (string)identificacao.Element(Ns + "InscricaoMunicipal");
+            return cnpj == Documento(identificacao) && inscricao == (string)identificacao.Element(Ns + "InscricaoMunicipal");
         }
 
         private static string Agora()
