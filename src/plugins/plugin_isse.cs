@@ -80,21 +80,21 @@ namespace plugins
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(xml);
             XmlNodeList list = doc.GetElementsByTagName("DataEmissao", "*");
-            // Only the first DataEmissao in the batch is cut to its first 10 characters, for
-            // example "2025-01-15T10:30:00" becomes "2025-01-15". Later RPS keep their full value.
+            // Every DataEmissao in the batch is cut to its first 10 characters, for example
+            // "2025-01-15T10:30:00" becomes "2025-01-15".
             // This must happen before signing, because the signature covers LoteRps and any later
             // edit would invalidate it.
-            if ((list != null) && (list.Count > 0) && (list[0].InnerText.Length > 10))
+            for (int i = 0; (list != null) && (i < list.Count); i++)
             {
-                list[0].InnerText = list[0].InnerText.Substring(0, 10);
+                if (list[i].InnerText.Length > 10) list[i].InnerText = list[i].InnerText.Substring(0, 10);
             }
 
-            // This applies the same 10-character cut to the first Competencia only, also before
+            // This applies the same 10-character cut to every Competencia, also before
             // signing.
             XmlNodeList list1 = doc.GetElementsByTagName("Competencia", "*");
-            if ((list1 != null) && (list1.Count > 0) && (list1[0].InnerText.Length > 10))
+            for (int i = 0; (list1 != null) && (i < list1.Count); i++)
             {
-                list1[0].InnerText = list1[0].InnerText.Substring(0, 10);
+                if (list1[i].InnerText.Length > 10) list1[i].InnerText = list1[i].InnerText.Substring(0, 10);
             }
 
             //Envia o xml para assinar

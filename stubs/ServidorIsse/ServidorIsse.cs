@@ -4,6 +4,7 @@
 // plugin_isse.Transmite (CDATA) and the RPC/encoded calls of the SOAP proxy (escaped text).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -125,6 +126,11 @@ namespace ServidorIsse
             XElement prestador = cadastro.Elements(Ns + "Prestador").FirstOrDefault(p => DoPrestador(cnpj, inscricao, p));
             if (prestador == null)
                 return new XElement(nome, numeroLote, Erro("E02", "Prestador nao cadastrado no municipio", "Informe o CNPJ e a inscricao municipal do prestador"));
+            // The service's schema takes the RPS dates as xs:date: AAAA-MM-DD, with no time.
+            XElement data = lote.Descendants().FirstOrDefault(e => (e.Name == Ns + "DataEmissao" || e.Name == Ns + "Competencia")
+                && !DateTime.TryParseExact(e.Value, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime _));
+            if (data != null)
+                return new XElement(nome, numeroLote, Erro("E03", data.Name.LocalName + " fora do formato AAAA-MM-DD: " + data.Value, "Informe a data sem a hora"));
 
             List<XElement> listaRps = lote.Element(Ns + "ListaRps").Elements(Ns + "Rps").ToList();
             List<string> chaves = listaRps.Select(rps => ChaveRps(rps.Descendants(Ns + "IdentificacaoRps").First())).ToList();
