@@ -20,6 +20,11 @@ namespace tests
         public void EnviaLoteEConsultaPeloProtocolo()
         {
             string resposta = null;
+            // A synchronous send that fails before it is sent must not turn the next batch synchronous.
+            BeltaroEnviarLoteRpsEnvio quebrado = Lote();
+            quebrado.EnviarLoteRpsEnvio.LoteRps.QuantidadeRps = 3;
+            Assert.ThrowsAny<Exception>(() => plugin.BeltaroEnviarLoteRpsSincrono(quebrado, url, certificado, 1, 0, ref resposta));
+
             plugin.BeltaroEnviarLoteRps(Lote(), url, certificado, ref resposta);
             XmlDocument envio = Xml(resposta);
             Assert.Equal("15", Texto(envio, "NumeroLote"));

@@ -22,11 +22,11 @@ namespace plugins
         private const string VERSAO = "v6 04/11/2025";
         private const string NAMESPACE = "http://www.abrasf.org.br/nfse.xsd";
         /// <summary>
-        /// This flag is static, so it is shared by every instance and thread.
+        /// This flag is static and kept per thread, so a batch sent on another thread never sees it.
         /// BeltaroEnviarLoteRpsSincrono sets it around its call to BeltaroEnviarLoteRps, and that
-        /// method reads it to choose how the reply is built. Any other batch sent while the flag is
-        /// true takes the synchronous path.
+        /// method reads it to choose how the reply is built.
         /// </summary>
+        [ThreadStatic]
         private static bool sincrono = false;
 
         /// <summary>
@@ -348,10 +348,16 @@ namespace plugins
         public void BeltaroEnviarLoteRpsSincrono(BeltaroEnviarLoteRpsEnvio envio, string url, X509Certificate2 certificado, int tentativas, int intervalo, ref string resposta)
         {
             // This routes the call through BeltaroEnviarLoteRps with the synchronous reply format.
-            // The flag is cleared only when that call returns normally.
+            // The flag is cleared however that call ends, an exception included.
             sincrono = true;
-            BeltaroEnviarLoteRps(envio, url, certificado, ref resposta);
-            sincrono = false;
+            try
+            {
+                BeltaroEnviarLoteRps(envio, url, certificado, ref resposta);
+            }
+            finally
+            {
+                sincrono = false;
+            }
         }
 
 
