@@ -198,10 +198,10 @@ namespace plugins
 
                     streamEnvio.Seek(0, System.IO.SeekOrigin.Begin);
                     serializerEnvio = new XmlSerializer(typeof(nfse_isse.ConsultarLoteRpsResposta));
-                    nfse_isse.ConsultarLoteRpsResposta objEnvio = (nfse_isse.ConsultarLoteRpsResposta)serializerEnvio.Deserialize(streamEnvio);
+                    nfse_isse.ConsultarLoteRpsResposta objResposta = (nfse_isse.ConsultarLoteRpsResposta)serializerEnvio.Deserialize(streamEnvio);
 
                     //Coverte Objeto recebido para Objeto padrao
-                    nfsetipos.ConsultarLoteRpsResposta resp = ConverteConsultarLoteRpsResposta((nfse_isse.ConsultarLoteRpsResposta)objEnvio);
+                    nfsetipos.ConsultarLoteRpsResposta resp = ConverteConsultarLoteRpsResposta(objResposta);
 
                     //Converte Resposta para String
                     streamEnvio = new MemoryStream(500 * 1024);
@@ -480,10 +480,10 @@ namespace plugins
 
             streamEnvio.Seek(0, System.IO.SeekOrigin.Begin);
             serializerEnvio = new XmlSerializer(typeof(nfse_isse.CancelarNfseResposta));
-            nfse_isse.CancelarNfseResposta objEnvio = (nfse_isse.CancelarNfseResposta)serializerEnvio.Deserialize(streamEnvio);
+            nfse_isse.CancelarNfseResposta objResposta = (nfse_isse.CancelarNfseResposta)serializerEnvio.Deserialize(streamEnvio);
 
             //Coverte Objeto recebido para Objeto padrao
-            nfsetipos.CancelarNfseResposta resp = ConverteCancelarNfseResposta((nfse_isse.CancelarNfseResposta)objEnvio);
+            nfsetipos.CancelarNfseResposta resp = ConverteCancelarNfseResposta(objResposta);
 
             //Converte Resposta para String
             streamEnvio = new MemoryStream(500 * 1024);
@@ -548,10 +548,10 @@ namespace plugins
 
             streamEnvio.Seek(0, System.IO.SeekOrigin.Begin);
             serializerEnvio = new XmlSerializer(typeof(nfse_isse.ConsultarNfseFaixaResposta));
-            nfse_isse.ConsultarNfseFaixaResposta objEnvio = (nfse_isse.ConsultarNfseFaixaResposta)serializerEnvio.Deserialize(streamEnvio);
+            nfse_isse.ConsultarNfseFaixaResposta objResposta = (nfse_isse.ConsultarNfseFaixaResposta)serializerEnvio.Deserialize(streamEnvio);
 
             //Coverte Objeto recebido para Objeto padrao
-            nfsetipos.ConsultarNfseFaixaResposta resp = ConverteConsultarNfseResposta((nfse_isse.ConsultarNfseFaixaResposta)objEnvio);
+            nfsetipos.ConsultarNfseFaixaResposta resp = ConverteConsultarNfseResposta(objResposta);
 
             //Converte Resposta para String
             streamEnvio = new MemoryStream(500 * 1024);
@@ -615,10 +615,10 @@ namespace plugins
 
             streamEnvio.Seek(0, System.IO.SeekOrigin.Begin);
             serializerEnvio = new XmlSerializer(typeof(nfse_isse.ConsultarNfseRpsResposta));
-            nfse_isse.ConsultarNfseRpsResposta objEnvio = (nfse_isse.ConsultarNfseRpsResposta)serializerEnvio.Deserialize(streamEnvio);
+            nfse_isse.ConsultarNfseRpsResposta objResposta = (nfse_isse.ConsultarNfseRpsResposta)serializerEnvio.Deserialize(streamEnvio);
 
             //Coverte Objeto recebido para Objeto padrao
-            nfsetipos.ConsultarNfseRpsResposta resp = ConverteConsultarNfseRpsResposta((nfse_isse.ConsultarNfseRpsResposta)objEnvio);
+            nfsetipos.ConsultarNfseRpsResposta resp = ConverteConsultarNfseRpsResposta(objResposta);
 
             //Converte Resposta para String
             streamEnvio = new MemoryStream(500 * 1024);
