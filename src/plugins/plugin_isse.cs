@@ -181,7 +181,6 @@ namespace plugins
                 XmlDocument doc1 = new XmlDocument();
                 XmlNodeList nl;
                 XmlNodeList nlDataEmissao;
-                XmlNodeList nlProtocolo;
                 XmlNodeList nlMensagemRetorno;
                 XmlNodeList nlCodigoMensagemRetorno;
                 XmlNodeList nlMensagem;
@@ -222,7 +221,6 @@ namespace plugins
                         // specific field.
                         nl = doc1.GetElementsByTagName("Numero", "*");
                         nlDataEmissao = doc1.GetElementsByTagName("DataEmissao", "*");
-                        nlProtocolo = doc1.GetElementsByTagName("Protocolo", "*");
 
                         nlMensagemRetorno = doc1.GetElementsByTagName("MensagemRetorno", "*");
                         nlCodigoMensagemRetorno = doc1.GetElementsByTagName("Codigo", "*");
@@ -279,7 +277,6 @@ namespace plugins
                     doc1.LoadXml(respostaC);
                     nl = doc1.GetElementsByTagName("Numero", "*");
                     nlDataEmissao = doc1.GetElementsByTagName("DataEmissao", "*");
-                    nlProtocolo = doc1.GetElementsByTagName("Protocolo", "*");
 
                     nlMensagemRetorno = doc1.GetElementsByTagName("MensagemRetorno", "*");
                     nlCodigoMensagemRetorno = doc1.GetElementsByTagName("Codigo", "*");
@@ -890,7 +887,6 @@ namespace plugins
                 infDest.Competencia = infOrig.Competencia;
                 if (null != infOrig.Servico)
                 {
-                    infDest.Servico = new nfsetipos.tcDadosServico();
                     infDest.Servico = new nfsetipos.tcDadosServico();
                     nfsetipos.tcDadosServico servicoDest = infDest.Servico;
                     nfse_isse.tcDadosServico servicoOrig = infOrig.Servico;
