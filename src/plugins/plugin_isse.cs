@@ -1107,12 +1107,12 @@ namespace plugins
         public nfsetipos.CancelarNfseResposta ConverteCancelarNfseResposta(nfse_isse.CancelarNfseResposta orig)
         {
             nfsetipos.CancelarNfseResposta dest = new nfsetipos.CancelarNfseResposta();
-            if (orig.Item.GetType() == typeof(nfse_isse.ListaMensagemRetorno)) //4. Objeto retorno/erro
+            if (orig.Item.GetType() == typeof(nfse_isse.ListaMensagemRetorno)) //Objeto retorno/erro
             {
                 dest.Item = new nfsetipos.ListaMensagemRetorno();
                 ConverteListaMensagemRetorno((nfse_isse.ListaMensagemRetorno)orig.Item, (nfsetipos.ListaMensagemRetorno)dest.Item);
             }
-            if (orig.Item.GetType() == typeof(nfse_isse.RetCancelamento)) //3. Objeto sucesso
+            if (orig.Item.GetType() == typeof(nfse_isse.RetCancelamento)) //Objeto sucesso
             {
                 nfse_isse.RetCancelamento oIsse = (nfse_isse.RetCancelamento)orig.Item;
 
