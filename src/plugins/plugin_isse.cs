@@ -91,10 +91,10 @@ namespace plugins
 
             // This applies the same 10-character cut to every Competencia, also before
             // signing.
-            XmlNodeList list1 = doc.GetElementsByTagName("Competencia", "*");
-            for (int i = 0; (list1 != null) && (i < list1.Count); i++)
+            XmlNodeList listCompetencia = doc.GetElementsByTagName("Competencia", "*");
+            for (int i = 0; (listCompetencia != null) && (i < listCompetencia.Count); i++)
             {
-                if (list1[i].InnerText.Length > 10) list1[i].InnerText = list1[i].InnerText.Substring(0, 10);
+                if (listCompetencia[i].InnerText.Length > 10) listCompetencia[i].InnerText = listCompetencia[i].InnerText.Substring(0, 10);
             }
 
             //Envia o xml para assinar
@@ -1242,13 +1242,13 @@ namespace plugins
         private string retiraQuebraLinha(string str)
         {
             // The result always ends with a space. An empty input gives " ".
-            string[] rArray = str.Split('\n');
-            string strIn2 = "";
-            foreach (string strIn1 in rArray)
+            string[] linhas = str.Split('\n');
+            string resultado = "";
+            foreach (string linha in linhas)
             {
-                strIn2 = strIn2 + strIn1 + " ";
+                resultado = resultado + linha + " ";
             }
-            return strIn2;
+            return resultado;
 
         }
 
